@@ -21,7 +21,9 @@ public class PlayPointAnim : MonoBehaviour {
 	/// </summary>
 	public void playPointAnim(Vector3 pos){
 
-		// Each call adds new tween components to this object.
+		// Each call adds new tween components to this object; the last call's are destroyed first.
+		Destroy(gameObject.GetComponent<TweenPosition>());
+		Destroy(gameObject.GetComponent<TweenAlpha>());
 		TweenPosition tweenPos = gameObject.AddComponent<TweenPosition>();
 		tweenPos.to = new Vector3(pos.x,pos.y+100,pos.z);
 		tweenPos.from = pos;
@@ -34,11 +36,13 @@ public class PlayPointAnim : MonoBehaviour {
 		tweenPos.Play();
 		tweenAlpha.Play ();
 
+		Destroy(otherNumbers[0].GetComponent<TweenAlpha>());
 		tweenAlpha = otherNumbers[0].gameObject.AddComponent<TweenAlpha>();
 		tweenAlpha.to = 0f;
 		tweenAlpha.from = 1f;
 		tweenAlpha.duration = 1f;
 		tweenAlpha.Play();
+		Destroy(otherNumbers[1].GetComponent<TweenAlpha>());
 		tweenAlpha = otherNumbers[1].gameObject.AddComponent<TweenAlpha>();
 		tweenAlpha.to = 0f;
 		tweenAlpha.from = 1f;
