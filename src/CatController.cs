@@ -212,10 +212,10 @@ public class CatController : MonoBehaviour {
 			Destroy( tweenPos );
 			colliderEnter = true;
 			GameObject trollObj  =GameObject.Find(col.name);
-			trollface trollfaceLua  =trollObj.GetComponent<trollface>();
+			trollface trollScript  =trollObj.GetComponent<trollface>();
 
 			lastTrollY+=yAbstandTrollFaces;
-			trollfaceLua.fadeout(lastTrollY);
+			trollScript.fadeout(lastTrollY);
 			points.playPointAnim(col.transform.localPosition);
 			jump = true;
 		}
