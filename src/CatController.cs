@@ -132,7 +132,7 @@ public class CatController : MonoBehaviour {
 				updateCam = true;
 				// Once the cat reaches y 0, the camera starts following it in LateUpdate, after
 				// the tweens have moved it.
-				catCam.localPosition = new Vector3(catCam.transform.localPosition.x, 0,catCam.transform.localPosition.z);
+				catCam.localPosition = new Vector3(catCam.localPosition.x, 0,catCam.localPosition.z);
 
 
 			}
@@ -151,7 +151,7 @@ public class CatController : MonoBehaviour {
 
 		if (catFall) {
 			tweenPos = gameObject.AddComponent<TweenPosition>();
-			tweenPos.to = new Vector3(transform.localPosition.x,fallZone.transform.localPosition.y,transform.localPosition.z);
+			tweenPos.to = new Vector3(transform.localPosition.x,fallZone.localPosition.y,transform.localPosition.z);
 			tweenPos.from = new Vector3(transform.localPosition.x,transform.localPosition.y,transform.localPosition.z);
 			tweenPos.duration = 0.7f;
 			EventDelegate jumpDelegate = new EventDelegate(this, "jumpFinished");
@@ -166,7 +166,7 @@ public class CatController : MonoBehaviour {
 
 	{
 		if (updateCam) {
-			catCam.localPosition = new Vector3 (catCam.transform.localPosition.x, transform.localPosition.y, catCam.transform.localPosition.z);
+			catCam.localPosition = new Vector3 (catCam.localPosition.x, transform.localPosition.y, catCam.localPosition.z);
 		}
 
 	}
@@ -189,11 +189,11 @@ public class CatController : MonoBehaviour {
 	{
 		if (jump) 
 		{
-			tweenPos.from = new Vector3 (transform.localPosition.x, deathZone.transform.localPosition.y-30,transform.localPosition.z);
+			tweenPos.from = new Vector3 (transform.localPosition.x, deathZone.localPosition.y-30,transform.localPosition.z);
 			tweenPos.to = new Vector3 (transform.localPosition.x, transform.localPosition.y,transform.localPosition.z);
 			// The fall to 30 below the death zone lasts 0.7 seconds per jump height, e.g. 600
 			// units with a sprite height of 100 takes 0.7 * 600 / 200 = 2.1 seconds.
-			tweenPos.duration = 0.7f * Mathf.Abs(deathZone.transform.localPosition.y-30-transform.localPosition.y)/(sprite.height*2);
+			tweenPos.duration = 0.7f * Mathf.Abs(deathZone.localPosition.y-30-transform.localPosition.y)/(sprite.height*2);
 			// Toggle plays the tween backward, from 'to' at the cat down to 'from' below the death
 			// zone.
 			tweenPos.Toggle();
