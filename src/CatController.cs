@@ -82,7 +82,7 @@ public class CatController : MonoBehaviour {
 			// The jump height is two sprite heights; jumpFinished uses the same height to scale
 			// the fall duration.
 			tweenPos.to = new Vector3(transform.localPosition.x,transform.localPosition.y+sprite.height*2,transform.localPosition.z);
-			tweenPos.from = new Vector3(transform.localPosition.x,transform.localPosition.y,transform.localPosition.z);
+			tweenPos.from = transform.localPosition;
 			tweenPos.duration = 0.7f;
 			EventDelegate jumpDelegate = new EventDelegate(this, "jumpFinished");
 			tweenPos.onFinished.Add(jumpDelegate);
@@ -152,7 +152,7 @@ public class CatController : MonoBehaviour {
 		if (catFall) {
 			tweenPos = gameObject.AddComponent<TweenPosition>();
 			tweenPos.to = new Vector3(transform.localPosition.x,fallZone.localPosition.y,transform.localPosition.z);
-			tweenPos.from = new Vector3(transform.localPosition.x,transform.localPosition.y,transform.localPosition.z);
+			tweenPos.from = transform.localPosition;
 			tweenPos.duration = 0.7f;
 			EventDelegate jumpDelegate = new EventDelegate(this, "jumpFinished");
 			tweenPos.onFinished.Add(jumpDelegate);
@@ -177,7 +177,7 @@ public class CatController : MonoBehaviour {
 	/// </summary>
 	public void launchCat()
 	{
-		tweenPos.from = new Vector3 (transform.localPosition.x, transform.localPosition.y,transform.localPosition.z);
+		tweenPos.from = transform.localPosition;
 		tweenPos.to = new Vector3 (transform.localPosition.x, 0,transform.localPosition.z);
 		tweenPos.duration=0.7f;
 		tweenPos.enabled = true;
@@ -190,7 +190,7 @@ public class CatController : MonoBehaviour {
 		if (jump) 
 		{
 			tweenPos.from = new Vector3 (transform.localPosition.x, deathZone.localPosition.y-30,transform.localPosition.z);
-			tweenPos.to = new Vector3 (transform.localPosition.x, transform.localPosition.y,transform.localPosition.z);
+			tweenPos.to = transform.localPosition;
 			// The fall to 30 below the death zone lasts 0.7 seconds per jump height, e.g. 600
 			// units with a sprite height of 100 takes 0.7 * 600 / 200 = 2.1 seconds.
 			tweenPos.duration = 0.7f * Mathf.Abs(deathZone.localPosition.y-30-transform.localPosition.y)/(sprite.height*2);
