@@ -47,8 +47,6 @@ public class CatController : MonoBehaviour {
 		trollfaces [0].localPosition = new Vector3 (Random.Range (65, Screen.width - 65) - Screen.width / 2, -180, 0);
 		var lastX = 0.0f;
 		var lastY = 0.0f;
-		var tempXAbstand = 0.0f;
-		bool yTooFew = false;
 		for(int i = 1; i < trollfaces.Length; i++)
 		{
 			trollfaces[i].gameObject.SetActive(true);

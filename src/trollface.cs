@@ -46,8 +46,6 @@ public class trollface : MonoBehaviour {
 			resetAlpha = false;
 			float lastX = 0.0f;
 			float lastY = 0.0f;
-			float lastOne = 0.0f;
-			bool hoch = false;
 			//Logik der positionierung im ersten Update / awake
 				lastY = lastTrollY;
 
