@@ -104,7 +104,7 @@ public class CatController : MonoBehaviour {
 			// frame, which stops flicker while the cat catches up.
 			if(Mathf.Abs(lastMouseX - Input.mousePosition.x) > 5)
 			{
-				//Scale Ñndern
+				//Scale ändern
 				transform.localScale = new Vector3(-Mathf.Abs(transform.localScale.x),transform.localScale.y,transform.localScale.z);
 			}
 
@@ -118,7 +118,7 @@ public class CatController : MonoBehaviour {
 			}
 			if(Mathf.Abs(lastMouseX - Input.mousePosition.x) > 5)
 			{
-				//Scale Ñndern
+				//Scale ändern
 				transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x),transform.localScale.y,transform.localScale.z);
 			}
 		}
