@@ -47,18 +47,18 @@ public class trollface : MonoBehaviour {
 			float lastX = 0.0f;
 			float lastY = 0.0f;
 			//Logik der positionierung im ersten Update / awake
-				lastY = lastTrollY;
+			lastY = lastTrollY;
 
-				lastX = Random.Range (65, Screen.width - 65) - Screen.width / 2;
-				transform.localPosition = new Vector3(lastX , lastY, 0);
-			}
-			
+			lastX = Random.Range (65, Screen.width - 65) - Screen.width / 2;
+			transform.localPosition = new Vector3(lastX , lastY, 0);
+		}
+
 	}
 
 	public void fadeout(float lastY)
 	{
-				// The target height is stored now and used only once the fade has finished.
-				tweenAlpha.enabled = true;
+		// The target height is stored now and used only once the fade has finished.
+		tweenAlpha.enabled = true;
 		lastTrollY = lastY;
 	}
 
